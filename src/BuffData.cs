@@ -1,0 +1,141 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// One live instance of a buff template on a carrier. It handles the delay and the execution mode,
+/// then forwards to the concrete effect.
+/// </summary>
+public class BuffData
+{
+    private long id;
+
+    private BuffTemp buffTemp;
+
+    private float buffDuration;
+    private float buffDelay;
+    private float buffInterval;
+    private bool isTriggerOnce = false;
+
+    private ActorBuff buffCarrier;
+
+    public long Id => id;
+    public BuffTemp BuffTemp => buffTemp;
+
+    private BuffRepel _buffRepel = null;
+
+    private List<BuffBase> listBuff = new List<BuffBase>();
+
+    public BuffData(ActorBuff buffCarrier, int tempID)
+    {
+        // The id is the current UTC tick count, so two buffs created in the same tick can share an
+        // id.
+        this.id = SingleBase<BuffManager>.getInstance.CreateBuffDataId();
+        // Null if the template id is unknown; later access to BuffTemp then throws.
+        this.buffTemp = SingleBase<BuffManager>.getInstance.GetBuffTemp(tempID);
+        this.buffCarrier = buffCarrier;
+        InitData();
+    }
+
+    private void InitData()
+    {
+        buffDelay = 0;
+        buffDuration = 0;
+        // Starts at the full interval so a Loop buff fires on the first tick after the delay.
+        buffInterval = BuffTemp.interval;
+        isTriggerOnce = false;
+    }
+
+    public void OnTrigger()
+    {
+        if (buffDelay >= BuffTemp.delay)
+        {
+            //触发效果
+            switch (BuffTemp.buffExecuteType)
+            {
+                case BuffExecuteType.Once:
+                    if (!isTriggerOnce)
+                    {
+                        TriggerEnter();
+                        isTriggerOnce = true;
+                    }
+                    break;
+                case BuffExecuteType.Loop:
+                    // buffInterval is never reset after firing, so once reached a Loop buff
+                    // triggers every frame.
+                    if (buffInterval >= BuffTemp.interval)
+                    {
+                        TriggerEnter();
+                    }
+                    else
+                    {
+                        buffInterval += Time.deltaTime;
+                    }
+                    break;
+                case BuffExecuteType.Duration:
+                    // Duration mode calls every frame; the effect's own duration decides when it
+                    // stops.
+                    TriggerEnter();
+                    break;
+            }
+        }
+        else
+        {
+            buffDelay += Time.deltaTime;
+        }
+    }
+
+    private void TriggerEnter()
+    {
+        switch (BuffTemp.buffType)
+        {
+            case BuffType.Vertigo:
+                break;
+            case BuffType.Repel:
+                BuffRepel.OnTriggerEnter();
+                break;
+            case BuffType.ContinueBloodLoss:
+                break;
+            case BuffType.ContinueBloodReturn:
+                break;
+            case BuffType.BloodLoss:
+                break;
+            case BuffType.BloodReturn:
+                break;
+            case BuffType.SlowDown:
+                break;
+            case BuffType.HitFly:
+                break;
+            default:
+                break;
+        }
+    }
+
+    public BuffRepel BuffRepel
+    {
+        get
+        {
+            // Created on first use; its end callback clears the field and removes this buff from
+            // the carrier.
+            if (_buffRepel == null)
+            {
+                _buffRepel = new BuffRepel();
+                _buffRepel.Init(buffCarrier,buffTemp, () => { 
+                    _buffRepel = null;
+                    TriggerEnd();
+                });
+                listBuff.Add(_buffRepel);
+            }
+            return _buffRepel;
+        }
+    }
+
+    /// <summary>
+    /// Fields are nulled after removal, so any later call on this instance will throw.
+    /// </summary>
+    private void TriggerEnd()
+    {
+        SingleBase<BuffManager>.getInstance.RemoveBuff(buffCarrier, Id);
+        buffCarrier = null;
+        buffTemp = null;
+    }
+}

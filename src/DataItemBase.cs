@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Common base for table-row wrappers.
+/// </summary>
+public class DataItemBase
+{
+    protected bool isInit = true;
+    public DataItemBase()
+    {
+    }
+}

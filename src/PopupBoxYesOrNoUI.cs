@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PopupBoxYesOrNoUI : PopupBoxYesUI
+{
+    protected Text lblBtnNoText;
+    protected Button btnNo;
+
+    protected override void InitView()
+    {
+        base.InitView();
+        lblBtnNoText = GetChildElement<Text>("lblBtnNoText");
+        btnNo = GetChildElement<Button>("btnNo");
+    }
+
+    /// <summary>
+    /// Shows the Yes box first, then adds the No label and handler.
+    /// </summary>
+    public override void Open(PopupBoxData data)
+    {
+        base.Open(data);
+        lblBtnNoText.text = data.btnNoText;
+        GameTool.SetBtnFunc(btnNo, () =>
+        {
+            // The No box closes before its callback runs; the Yes button runs its callback first.
+            PopupBoxManager.Close(PopupBoxType.YesOrNo);
+            data.btnNoEvent?.Invoke();
+        });
+    }
+
+}
