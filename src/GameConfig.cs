@@ -31,6 +31,11 @@ public static class GameConfig
     /// </summary>
     public static int CheckFingerGuideTime = 3;
 
+    /// <summary>
+    /// 服务器时间的地址
+    /// </summary>
+    public static string ServerTimeUrl = "https://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1";
+
     #endregion
 
     #region 路径配置

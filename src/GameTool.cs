@@ -186,7 +186,7 @@ static public class GameTool
     }
     static IEnumerator GetSeverTime()
     {
-        string url = "https://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1";
+        string url = GameConfig.ServerTimeUrl;
         using (WWW www = new WWW(url))
         {
             yield return www;

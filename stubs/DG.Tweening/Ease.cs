@@ -1,0 +1,9 @@
+// Stand-in for DOTween's Ease: the default (OutQuad) and InBack.
+namespace DG.Tweening
+{
+    public enum Ease
+    {
+        OutQuad,
+        InBack
+    }
+}

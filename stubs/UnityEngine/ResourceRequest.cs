@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.ResourceRequest: an asynchronous Resources load, done on the next frame.
+namespace UnityEngine
+{
+    public class ResourceRequest : AsyncOperation
+    {
+        private readonly Object loaded;
+
+        internal ResourceRequest(Object loaded)
+        {
+            this.loaded = loaded;
+        }
+
+        public Object asset
+        {
+            get { return loaded; }
+        }
+    }
+}
