@@ -86,17 +86,32 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// The contact normal is the world axis along which the boxes overlap least, pointing
+        /// from a to b.
+        /// </summary>
+        private static Vector3 Normal(Collider a, Collider b)
+        {
+            Vector3 d = b.WorldCenter() - a.WorldCenter();
+            Vector3 o = a.HalfExtents() + b.HalfExtents() - Collider.Abs(d);
+            if (o.x <= o.y && o.x <= o.z)
+            {
+                return new Vector3(d.x < 0 ? -1 : 1, 0, 0);
+            }
+            if (o.y <= o.z)
+            {
+                return new Vector3(0, d.y < 0 ? -1 : 1, 0);
+            }
+            return new Vector3(0, 0, d.z < 0 ? -1 : 1);
+        }
+
         private static void Bounce(Collider a, Rigidbody ra, Collider b, Rigidbody rb)
         {
             if (ra == null || rb == null || ra.isKinematic || rb.isKinematic)
             {
                 return;
             }
-            Vector3 n = (b.WorldCenter() - a.WorldCenter()).normalized;
-            if (n == Vector3.zero)
-            {
-                n = (rb.velocity - ra.velocity).normalized * -1;
-            }
+            Vector3 n = Normal(a, b);
             float va = Vector3.Dot(ra.velocity, n);
             float vb = Vector3.Dot(rb.velocity, n);
             if (va - vb <= 0)
