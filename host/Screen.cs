@@ -61,9 +61,9 @@ public static class Screen
                     Console.WriteLine(t.name + ": " + text.text);
                 }
                 Image image = t.GetComponent<Image>();
-                if (image != null && image.sprite != null)
+                if (image != null)
                 {
-                    Console.WriteLine(t.name + " [" + image.sprite.name + "]");
+                    Console.WriteLine(t.name + " [" + (image.sprite == null ? "" : image.sprite.name) + "]");
                 }
                 Button button = t.GetComponent<Button>();
                 if (button != null)

@@ -103,6 +103,10 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// OnDisable for the scripts of objects leaving the scene's active part; their coroutines
+        /// stop and their bodies come to rest, as Unity takes them out of the physics scene.
+        /// </summary>
         internal static void Deactivated(List<GameObject> tree)
         {
             foreach (GameObject go in tree)
@@ -116,6 +120,10 @@ namespace UnityEngine
                     if (c is MonoBehaviour m)
                     {
                         StopCoroutines(m);
+                    }
+                    if (c is Rigidbody body)
+                    {
+                        body.velocity = Vector3.zero;
                     }
                 }
             }
