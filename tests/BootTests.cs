@@ -8,7 +8,7 @@ public class BootTests
         using (Start start = new Start())
         {
             string output = start.Run("wait 0.1", "show", "wait 3", "show", "quit");
-            Assert.Matches(@"== LoadSceneUI ==\nlblSlider: \(\d+%\)", output);
+            Assert.Matches(@"== LoadSceneUI ==\npicSlider \[\]\nlblSlider: \(\d+%\)", output);
             Assert.Contains("[audio] play BGM", output);
             Assert.Contains("== MainUI ==", output);
             for (int level = 1; level <= 5; level++)
