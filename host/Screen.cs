@@ -15,13 +15,32 @@ public static class Screen
         {
             views.Add((UIBase)o);
         }
-        views.Sort((a, b) => Order(b).CompareTo(Order(a)));
+        views.Sort((a, b) => Order(b) != Order(a) ? Order(b).CompareTo(Order(a)) : Depth(b).CompareTo(Depth(a)));
         return views;
     }
 
+    /// <summary>
+    /// A view nested in another without its own sorting takes the outer view's order, and is shown
+    /// above it.
+    /// </summary>
     private static int Order(UIBase view)
     {
+        UIBase outer = view.transform.parent == null ? null : view.transform.parent.GetComponentInParent<UIBase>();
+        if (outer != null && (view.Canvas == null || !view.Canvas.overrideSorting))
+        {
+            return Order(outer);
+        }
         return view.Canvas == null ? 0 : view.Canvas.sortingOrder;
+    }
+
+    private static int Depth(UIBase view)
+    {
+        int depth = 0;
+        for (Transform t = view.transform; t.parent != null; t = t.parent)
+        {
+            depth++;
+        }
+        return depth;
     }
 
     /// <summary>

@@ -57,8 +57,11 @@ public class PopupBoxManager : SingleBase<PopupBoxManager>
             return;
         }
         getInstance.ClosePopupBox(type);
-        // The root is closed together with the box, hiding every popup under it.
-        UIManager.getInstance.Close<PopupBoxRoot>();
+        // The root is closed together with the box, unless a queued box has taken its place.
+        if (!getInstance.IsBoxShowing(getInstance._popupBoxYesUi) && !getInstance.IsBoxShowing(getInstance._popupBoxYesOrNoUi))
+        {
+            UIManager.getInstance.Close<PopupBoxRoot>();
+        }
     }
 
     /// <summary>
@@ -95,6 +98,11 @@ public class PopupBoxManager : SingleBase<PopupBoxManager>
                 _popupBoxYesOrNoUi.Open(data);
                 break;
         }
+    }
+
+    bool IsBoxShowing(PopupBoxUIBase box)
+    {
+        return box != null && box.gameObject.activeSelf;
     }
 
     void ClosePopupBox(PopupBoxType type)

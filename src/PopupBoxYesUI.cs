@@ -47,7 +47,7 @@ public class PopupBoxYesUI : PopupBoxUIBase
         // Safe to dequeue: Show runs only right after an Enqueue or when Close finds Count above
         // 0.
         PopupBoxData data = listQueue.Dequeue();
-        this._popupBoxType = PopupBoxType.Yes;
+        this._popupBoxType = data.PopupBoxType;
         lblInfo.text = data.info;
         // For example, num 3 displays "X3".
         lblNum.text = "X"+data.num;
@@ -76,7 +76,7 @@ public class PopupBoxYesUI : PopupBoxUIBase
         {
             data.btnYesEvent?.Invoke();
             // The Yes callback runs before the box closes.
-            PopupBoxManager.Close(PopupBoxType.Yes);
+            PopupBoxManager.Close(_popupBoxType);
         });
     }
 
