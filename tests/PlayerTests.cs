@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("booted game")]
+public class PlayerTests
+{
+    private readonly BootedGame game;
+
+    public PlayerTests(BootedGame game)
+    {
+        this.game = game;
+    }
+
+    [Fact]
+    public void ADragTurnsTheGunNoFurtherThanItsLimits()
+    {
+        PlayerControl player = SingletonMono<PlayerControl>.Instance;
+        SingletonMono<GameManager>.Instance.ChangeState(GameState.Gameing);
+        try
+        {
+            Input.TouchDown(new Vector2(540, 960));
+            game.Wait(0.02f);
+            Input.TouchMove(new Vector2(540 + 100, 960));
+            game.Wait(0.02f);
+            Assert.Equal(new Vector3(0, 2, 0), player.WeaponControl.transform.localEulerAngles);
+            Input.TouchMove(new Vector2(540 + 5000, 960 + 5000));
+            game.Wait(0.02f);
+            Assert.Equal(new Vector3(360 - 10, 30, 0), player.WeaponControl.transform.localEulerAngles);
+            Input.TouchUp();
+            game.Wait(0.02f);
+        }
+        finally
+        {
+            SingletonMono<GameManager>.Instance.ChangeState(GameState.Ready);
+        }
+    }
+
+    [Fact]
+    public void PauseAndQuitSaveTheOffLineTime()
+    {
+        PlayerPrefs.SetString("OffLineTimeKey", "0");
+        Player.SendToAll("OnApplicationPause", true);
+        Assert.Equal(GameTool.GetTime(), GameApp.OffLineTime);
+        PlayerPrefs.SetString("OffLineTimeKey", "0");
+        Player.SendToAll("OnApplicationQuit");
+        Assert.Equal(GameTool.GetTime(), GameApp.OffLineTime);
+    }
+}
