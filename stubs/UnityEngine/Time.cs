@@ -15,11 +15,6 @@ namespace UnityEngine
             get { return 0.02f; }
         }
 
-        public static float time
-        {
-            get { return (float)timeAsDouble; }
-        }
-
         public static double timeAsDouble
         {
             get { return frameCount * 0.02; }
