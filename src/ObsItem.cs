@@ -182,6 +182,13 @@ public class ObsItem : ObsBase
         OnChangeState(ObsState.Die);
     }
 
+    public override void OnBulletTrigger(Bullet bullet)
+    {
+        base.OnBulletTrigger(bullet);
+        if (IsDie) return;
+        OnChangeState(ObsState.Trigger);
+    }
+
     public void OnStandUp()
     {
         SetAnimation(AnimatorState.StandUp);

@@ -31,6 +31,11 @@ public class PlayerTests
         }
         finally
         {
+            // The shots are put away, so they can't hit the enemies of the level that Ready builds.
+            foreach (Bullet bullet in Object.FindObjectsOfType(typeof(Bullet)))
+            {
+                PoolManager.Despawn(bullet.gameObject);
+            }
             SingletonMono<GameManager>.Instance.ChangeState(GameState.Ready);
         }
     }
