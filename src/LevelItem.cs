@@ -118,6 +118,7 @@ public class LevelItem : MonoBase
             {
                 PoolManager.Despawn(listPointItem[i].listObs[j].gameObject);
             }
+            listPointItem[i].listObs.Clear();
         }
     }
 
