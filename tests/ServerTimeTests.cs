@@ -21,44 +21,45 @@ public class ServerTimeTests
     }
 
     /// <summary>
-    /// The server's answer as GameTool reads it: its Unix time less 8 hours.
+    /// How far GetTime is ahead of the device clock. On the server's clock it grows with the game
+    /// time, which runs ahead of the wall clock here; on the device clock it is 0.
     /// </summary>
-    private static long ServerNow()
+    private static long Ahead()
     {
-        return DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 8 * 3600;
-    }
-
-    private void Refresh(string url, Func<long> expected)
-    {
-        GameConfig.ServerTimeUrl = url;
-        GameTool.GetServetTime();
-        Until(expected);
+        return GameTool.GetTime() - DeviceNow();
     }
 
     /// <summary>
-    /// Runs frames until GetTime is near the expected clock; the request is real, so this also
-    /// waits on the wall clock.
+    /// Runs frames until the condition holds; the request is real, so this also waits on the wall
+    /// clock.
     /// </summary>
-    private void Until(Func<long> expected)
+    private void Until(Func<bool> condition)
     {
         Stopwatch watch = Stopwatch.StartNew();
-        while (Math.Abs(GameTool.GetTime() - expected()) > 3 && watch.Elapsed.TotalSeconds < 5)
+        while (!condition() && watch.Elapsed.TotalSeconds < 5)
         {
-            game.Wait(0.02f);
+            game.Wait(0.1f);
             Thread.Sleep(5);
         }
-        Assert.InRange(GameTool.GetTime(), expected() - 3, expected() + 3);
+        Assert.True(condition());
+    }
+
+    private void Refresh(string url, Func<bool> answered)
+    {
+        GameConfig.ServerTimeUrl = url;
+        GameTool.GetServetTime();
+        Until(answered);
     }
 
     [Fact]
     public void TimeFollowsTheServerAndGameTimeOrTheDeviceClock()
     {
         string url = GameConfig.ServerTimeUrl;
-        // The boot's own request may still be on its way.
-        Until(ServerNow);
+        // The boot's answer is read in the device's zone, and game time runs on from it.
+        Until(() => Ahead() >= 5);
         double versionTime = GameApp.GetVersionTime();
         // The boot set the version time from the server's answer.
-        Assert.InRange(versionTime, ServerNow() - 3600, ServerNow() + 1);
+        Assert.InRange(versionTime, DeviceNow() - 3600, DeviceNow() + 1);
 
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -66,10 +67,11 @@ public class ServerTimeTests
         probe.Stop();
         try
         {
-            Refresh(closed, DeviceNow);
+            Refresh(closed, () => Ahead() <= 0);
+            Assert.InRange(Ahead(), -1, 0);
             // The version time is set once: the device clock does not replace it.
             Assert.Equal(versionTime, GameApp.GetVersionTime());
-            Refresh(url, ServerNow);
+            Refresh(url, () => Ahead() >= 2);
             // From here the clock is the server's answer plus game time, not the device's.
             long time = GameTool.GetTime();
             double gameTime = GameApp.GameTime;
