@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -86,12 +87,11 @@ public class BuffTemp
 
         }
         info += temp + ",";
-        // Floats use the current culture's format, which must match the format float.Parse expects
-        // on read.
-        info += delay + ",";
-        info += duration + ",";
-        info += interval + ",";
-        info += buffValue;
+        // Floats use the invariant culture's format, the one SetData reads.
+        info += delay.ToString(CultureInfo.InvariantCulture) + ",";
+        info += duration.ToString(CultureInfo.InvariantCulture) + ",";
+        info += interval.ToString(CultureInfo.InvariantCulture) + ",";
+        info += buffValue.ToString(CultureInfo.InvariantCulture);
         Debug.Log(info);
         return info;
     }
@@ -115,9 +115,9 @@ public class BuffTemp
               )
                 listCoverBuff.Add(int.Parse(strCoverBuff[i]));
         }
-        delay = float.Parse(strData[5]);
-        duration = float.Parse(strData[6]);
-        interval = float.Parse(strData[7]);
-        buffValue = float.Parse(strData[8]);
+        delay = float.Parse(strData[5], CultureInfo.InvariantCulture);
+        duration = float.Parse(strData[6], CultureInfo.InvariantCulture);
+        interval = float.Parse(strData[7], CultureInfo.InvariantCulture);
+        buffValue = float.Parse(strData[8], CultureInfo.InvariantCulture);
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -25,14 +26,15 @@ public class LevelItemJsonData
         {
             public int obsType;
             /// <summary>
-            /// Coordinates are stored as strings and parsed with the current culture.
+            /// Coordinates are stored as strings and parsed with the invariant culture, the format the
+            /// level files are in.
             /// </summary>
             public string x;
             public string y;
             public string z;
             public Vector3 GetPos()
             {
-                return new Vector3(float.Parse(x), float.Parse(y), float.Parse(z));
+                return new Vector3(float.Parse(x, CultureInfo.InvariantCulture), float.Parse(y, CultureInfo.InvariantCulture), float.Parse(z, CultureInfo.InvariantCulture));
             }
         }
     }

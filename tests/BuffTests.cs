@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -19,8 +20,18 @@ public class BuffTests
     public void RepelPushesLeftThenEndsAndCoverListsReplace()
     {
         BuffManager buffs = BuffManager.getInstance;
-        buffs.ReadBuffTemp(null);
-        game.Wait(0.2f);
+        // The data's numbers are read in the invariant culture, also under a French system.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        try
+        {
+            buffs.ReadBuffTemp(null);
+            game.Wait(0.2f);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         GameObject carrierObj = new GameObject("Carrier");
         ActorBuff carrier = carrierObj.AddComponent<ActorBuff>();
         try
