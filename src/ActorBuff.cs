@@ -79,7 +79,8 @@ public class ActorBuff : ActorCompent
     {
         if (listBuff.Count > 0)
         {
-            for (int i = 0; i < listBuff.Count; i++)
+            // Walks backwards, so a buff that ends and removes itself does not skip the next one.
+            for (int i = listBuff.Count - 1; i >= 0; i--)
             {
                 listBuff[i].OnTrigger();
             }

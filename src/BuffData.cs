@@ -27,8 +27,8 @@ public class BuffData
 
     public BuffData(ActorBuff buffCarrier, int tempID)
     {
-        // The id is the current UTC tick count, so two buffs created in the same tick can share an
-        // id.
+        // The id is the current UTC tick count, or one above the last id if the clock has not moved
+        // on, so each buff's id is its own.
         this.id = SingleBase<BuffManager>.getInstance.CreateBuffDataId();
         // Null if the template id is unknown; later access to BuffTemp then throws.
         this.buffTemp = SingleBase<BuffManager>.getInstance.GetBuffTemp(tempID);
@@ -60,10 +60,11 @@ public class BuffData
                     }
                     break;
                 case BuffExecuteType.Loop:
-                    // buffInterval is never reset after firing, so once reached a Loop buff
-                    // triggers every frame.
+                    // The interval starts again after each firing, so a Loop buff triggers once per
+                    // interval.
                     if (buffInterval >= BuffTemp.interval)
                     {
+                        buffInterval = 0;
                         TriggerEnter();
                     }
                     else

@@ -65,9 +65,12 @@ public class BuffManager : SingleBase<BuffManager>
         else return null;
     }
 
+    private long lastBuffDataId;
+
     public long CreateBuffDataId()
     {
         DateTime dateTime = System.DateTime.UtcNow;
-        return dateTime.Ticks;
+        lastBuffDataId = Math.Max(lastBuffDataId + 1, dateTime.Ticks);
+        return lastBuffDataId;
     }
 }

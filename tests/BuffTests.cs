@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -60,6 +62,37 @@ public class BuffTests
         }
         finally
         {
+            Object.Destroy(carrierObj);
+            game.Wait(0.02f);
+        }
+    }
+
+    [Fact]
+    public void ALoopBuffFiresOncePerIntervalAndEachBuffHasItsOwnId()
+    {
+        BuffManager buffs = BuffManager.getInstance;
+        // A Loop Repel, 2 over 1 s of its own calls, one call each 0.1 s; the data has none.
+        var templates = (Dictionary<int, BuffTemp>)typeof(BuffManager).GetField("dicTemp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(buffs);
+        templates[9] = new BuffTemp("9,LoopRepel,1,1,,0,1,0.1,2");
+        GameObject carrierObj = new GameObject("Carrier");
+        ActorBuff carrier = carrierObj.AddComponent<ActorBuff>();
+        try
+        {
+            buffs.AddBuff(carrier, 9);
+            game.Wait(0.6f);
+            Assert.InRange(carrier.transform.position.x, -0.3f, -0.1f);
+
+            // Ids taken within one clock tick are still each their own.
+            HashSet<long> ids = new HashSet<long>();
+            for (int i = 0; i < 1000; i++)
+            {
+                ids.Add(buffs.CreateBuffDataId());
+            }
+            Assert.Equal(1000, ids.Count);
+        }
+        finally
+        {
+            templates.Remove(9);
             Object.Destroy(carrierObj);
             game.Wait(0.02f);
         }
