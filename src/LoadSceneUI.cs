@@ -47,7 +47,10 @@ public class LoadSceneUI : UIBase
         nowProgress = 0.0f;
         allProgress = 0.0f;
         Proportion = 0.0f;
-        // A new task is created on every reset; Close stops only the most recent one.
+        // A new task is created on every reset, and the one before it is stopped.
+        if (loadTask != null) {
+            loadTask.Stop();
+        }
         loadTask = TaskManager.CreateTask(YieldLoad(), true);
     }
 
@@ -66,12 +69,13 @@ public class LoadSceneUI : UIBase
                 nowProgress = allProgress;
             }
             RefreshProgress(nowProgress);
-        // The callback runs on every frame once the target is reached, not just once, until Close
-        // clears it.
+        // The callback runs once when the target is reached; it is cleared before it runs.
         if (allProgress >= Proportion && nowProgress >= allProgress) {
             nowProgress = Proportion;
             if (onCompleteEvent != null) {
-                onCompleteEvent();
+                System.Action completeEvent = onCompleteEvent;
+                onCompleteEvent = null;
+                completeEvent();
             }
         }
             yield return null;

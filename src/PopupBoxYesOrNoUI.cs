@@ -14,11 +14,13 @@ public class PopupBoxYesOrNoUI : PopupBoxYesUI
     }
 
     /// <summary>
-    /// Shows the Yes box first, then adds the No label and handler.
+    /// Shows the Yes box first, then adds the No label and handler of the data on display, so a
+    /// queued box does not take them over.
     /// </summary>
-    public override void Open(PopupBoxData data)
+    protected override void Show()
     {
-        base.Open(data);
+        base.Show();
+        PopupBoxData data = showData;
         lblBtnNoText.text = data.btnNoText;
         GameTool.SetBtnFunc(btnNo, () =>
         {

@@ -40,13 +40,18 @@ public class PopupBoxYesUI : PopupBoxUIBase
     }
 
     bool isShowing;
-    void Show()
+    /// <summary>
+    /// The data on display, taken from the queue by Show.
+    /// </summary>
+    protected PopupBoxData showData;
+    protected virtual void Show()
     {
         Show(true);
         isShowing = true;
         // Safe to dequeue: Show runs only right after an Enqueue or when Close finds Count above
         // 0.
         PopupBoxData data = listQueue.Dequeue();
+        showData = data;
         this._popupBoxType = data.PopupBoxType;
         lblInfo.text = data.info;
         // For example, num 3 displays "X3".

@@ -73,7 +73,10 @@ public class ScreensTests
     {
         Texture texture = Resources.Load<Texture>("Texture/UI/U_zhujiemian_05");
         int noCalls = 0;
+        int queuedNoCalls = 0;
         PopupBoxManager.Show(new PopupBoxData { PopupBoxType = PopupBoxType.YesOrNo, title = "Q", btnYesText = "Y", btnNoText = "N", isRawIcon = true, rawIcon = texture, btnNoEvent = () => noCalls++ });
+        // A second box waits in the queue and leaves the first one's No button as it is.
+        PopupBoxManager.Show(new PopupBoxData { PopupBoxType = PopupBoxType.YesOrNo, title = "Q2", btnYesText = "Y", btnNoText = "N2", btnNoEvent = () => queuedNoCalls++ });
         PopupBoxYesOrNoUI box = View<PopupBoxYesOrNoUI>();
         Assert.True(box.gameObject.activeInHierarchy);
         Assert.Equal("Q", Label(box, "lblTitle"));
@@ -83,9 +86,9 @@ public class ScreensTests
 
         Screen.Click("btnNo");
         Assert.Equal(1, noCalls);
-        Assert.False(box.gameObject.activeSelf);
-        Assert.False(View<PopupBoxRoot>().gameObject.activeSelf);
-        PopupBoxManager.Show(new PopupBoxData { PopupBoxType = PopupBoxType.YesOrNo, title = "Q2", btnYesText = "Y", btnNoText = "N" });
+        Assert.Equal(0, queuedNoCalls);
+        Assert.Equal("Q2", Label(box, "lblTitle"));
+        Assert.Equal("N2", Label(box, "btnNo/lblBtnNoText"));
         Screen.Click("btnYes");
         Assert.False(box.gameObject.activeSelf);
         Assert.False(View<PopupBoxRoot>().gameObject.activeSelf);
@@ -99,6 +102,22 @@ public class ScreensTests
         game.Wait(0.2f);
         Assert.False(tip.gameObject.activeSelf);
         Assert.False(View<PopupBoxRoot>().gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheLoadingBarFillsAtItsOwnPaceAndCallsBackOnce()
+    {
+        LoadSceneUI load = UIManager.getInstance.Open<LoadSceneUI>();
+        int completeCalls = 0;
+        // A second reset replaces the first fill, so the bar still fills at 2 a second.
+        load.Init(1f, () => completeCalls++, true);
+        load.Init(1f, () => completeCalls++, true);
+        load.SetProgress(1f);
+        game.Wait(0.3f);
+        Assert.Equal("(55%)", Label(load, "lblSlider"));
+        game.Wait(0.5f);
+        Assert.Equal(1, completeCalls);
+        UIManager.getInstance.Close<LoadSceneUI>();
     }
 
     [Fact]
