@@ -138,8 +138,8 @@ public class LevelPointItem : MonoBase
                             float v1 = Vector3.Dot(p1.forward, obsPos - p1.position);
                             // Example: with p2 at z=10 facing +Z, the check covers obstacles up to
                             // z=13. Each live obstacle ahead of p1 and no more than 3 units past
-                            // p2 holds the player in place.
-                            float v2 = Vector3.Dot(p2.forward, (obsPos - (p2.position + Vector3.forward * 3)));
+                            // p2, along p2's facing, holds the player in place.
+                            float v2 = Vector3.Dot(p2.forward, (obsPos - (p2.position + p2.forward * 3)));
                             if (v1 >= 0 && v2 <= 0)
                             {
                                 isJump = false;

@@ -41,6 +41,26 @@ public class PlayerTests
     }
 
     [Fact]
+    public void ThePlayerWaitsForTheEnemiesBeforeATurnedTarget()
+    {
+        PlayerControl player = SingletonMono<PlayerControl>.Instance;
+        // Point0's second target turned to face -x: its enemies at x 0 stand within 3 of it along
+        // that facing, so the player stays on the first target.
+        LevelPointItem point = SingletonMono<MapControl>.Instance.CullLevel.GetComponentInChildren<LevelPointItem>();
+        point.listPoint[1].eulerAngles = new Vector3(0, 270, 0);
+        SingletonMono<GameManager>.Instance.ChangeState(GameState.Gameing);
+        try
+        {
+            game.Wait(1f);
+            Assert.Equal(point.listPoint[0].position, player.transform.position);
+        }
+        finally
+        {
+            SingletonMono<GameManager>.Instance.ChangeState(GameState.Ready);
+        }
+    }
+
+    [Fact]
     public void PauseAndQuitSaveTheOffLineTime()
     {
         PlayerPrefs.SetString("OffLineTimeKey", "0");
