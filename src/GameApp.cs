@@ -180,6 +180,7 @@ public class GameApp : SingletonMono<GameApp>
                 case SceneType.Main:
                     GameManager.Instance.ChangeState(GameState.Ready);
                     CheckOffLineReward();
+                    isStart = false;
                     SoundManager.getInstance.PlaySound(SoundName.BGM, true);
                     break;
                 default:
