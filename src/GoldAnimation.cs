@@ -145,8 +145,7 @@ public class GoldAnimation:MonoBase
     IEnumerator YieldFlyTween()
     {
         yield return new WaitForSeconds(delayFly);
-        // The fly time is a fixed 0.3 s and is not taken from flyDuration.
-        transform.DOMove(flyTraget, 0.3f).OnComplete(delegate {
+        transform.DOMove(flyTraget, flyDuration).OnComplete(delegate {
             if(completeAction!=null)
             {
                 completeAction(gameObject);

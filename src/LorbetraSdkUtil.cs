@@ -149,6 +149,8 @@ public class LorbetraSdkUtil : MonoBehaviour
                     EventMap.Call("put" , item.Key, item.Value);
                 }
                 activity.Call("unityLogEvent", key, EventMap);
+                EventMap.Dispose();
+                activity.Dispose();
             }
         }
         catch (System.Exception e)

@@ -113,9 +113,8 @@ public static class PoolManager
             {
                 throw new System.Exception("对象池加载不到资源"+name);
             }
-            // New objects are not added to listQueue, so the list of items in use holds only
-            // reused ones.
             poolItem = t.gameObject.AddComponent<PoolItem>();
+            listQueue[name].Add(poolItem);
         }
 
         if (poolItem != null)

@@ -126,6 +126,7 @@ public class HelperTests
         GameObject coin = new GameObject("Coin");
         GoldAnimation jump = coin.AddComponent<GoldAnimation>();
         jump.count = 1;
+        jump.flyDuration = 0.5f;
         jump.MoveXMin = jump.MoveXMax = 10;
         GameObject arrived = null;
         Vector3 target = new Vector3(5, 300, 0);
