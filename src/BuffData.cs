@@ -29,9 +29,9 @@ public class BuffData
     {
         // The id is the current UTC tick count, or one above the last id if the clock has not moved
         // on, so each buff's id is its own.
-        this.id = SingleBase<BuffManager>.getInstance.CreateBuffDataId();
+        this.id = BuffManager.getInstance.CreateBuffDataId();
         // Null if the template id is unknown; later access to BuffTemp then throws.
-        this.buffTemp = SingleBase<BuffManager>.getInstance.GetBuffTemp(tempID);
+        this.buffTemp = BuffManager.getInstance.GetBuffTemp(tempID);
         this.buffCarrier = buffCarrier;
         InitData();
     }
@@ -135,7 +135,7 @@ public class BuffData
     /// </summary>
     private void TriggerEnd()
     {
-        SingleBase<BuffManager>.getInstance.RemoveBuff(buffCarrier, Id);
+        BuffManager.getInstance.RemoveBuff(buffCarrier, Id);
         buffCarrier = null;
         buffTemp = null;
     }

@@ -12,7 +12,7 @@ public class BuffManager : SingleBase<BuffManager>
 
     public void ReadBuffTemp(Action<float> progressCallBack)
     {
-        SingleBase<ResourcesManager>.getInstance.LoadAsync<TextAsset>("BuffDataTemp", "DataModule/", progressCallBack,ReadBuffTempComplete);
+        ResourcesManager.getInstance.LoadAsync<TextAsset>("BuffDataTemp", "DataModule/", progressCallBack,ReadBuffTempComplete);
     }
 
     private void ReadBuffTempComplete(TextAsset data)

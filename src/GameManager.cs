@@ -53,31 +53,31 @@ public class GameManager : SingletonMono<GameManager>
 
     private void OnGameReady()
     {
-        SingletonMono<MapControl>.Instance.OnGameReady();
-        SingleBase<UIManager>.getInstance.Close<GameResultUI>();
-        SingleBase<UIManager>.getInstance.Open<MainUI>();
-        SingletonMono<PlayerControl>.Instance.GameReady();
+        MapControl.Instance.OnGameReady();
+        UIManager.getInstance.Close<GameResultUI>();
+        UIManager.getInstance.Open<MainUI>();
+        PlayerControl.Instance.GameReady();
     }
 
     private void OnGameing()
     {
-        SingletonMono<MapControl>.Instance.OnGameing();
-        SingleBase<PlayerInfo>.getInstance.OnGameStart();
-        SingletonMono<PlayerControl>.Instance.OnStartGame();
+        MapControl.Instance.OnGameing();
+        PlayerInfo.getInstance.OnGameStart();
+        PlayerControl.Instance.OnStartGame();
     }
 
     private void OnGameEnd()
     {
         // The player stops before the map and UI change. LevelComplete runs after the result UI
         // opens, so the UI sees the pre-increment level.
-        SingletonMono<PlayerControl>.Instance.GameEnd();
-        SingletonMono<MapControl>.Instance.OnGameEnd();
-        SingleBase<UIManager>.getInstance.Close<MainUI>();
-        SingleBase<UIManager>.getInstance.Open<GameResultUI>();
+        PlayerControl.Instance.GameEnd();
+        MapControl.Instance.OnGameEnd();
+        UIManager.getInstance.Close<MainUI>();
+        UIManager.getInstance.Open<GameResultUI>();
         // IsComplete is set only when every point is cleared while playing. Death leaves it false.
-        if (SingletonMono<MapControl>.Instance.CullLevel.IsComplete)
+        if (MapControl.Instance.CullLevel.IsComplete)
         {
-            SingleBase<PlayerInfo>.getInstance.LevelComplete();
+            PlayerInfo.getInstance.LevelComplete();
         }
     }
 

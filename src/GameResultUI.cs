@@ -42,14 +42,14 @@ public class GameResultUI : UIBase
     protected override void Open()
     {
         base.Open();
-        lblResult.text = (SingletonMono<MapControl>.Instance.CullLevel.IsComplete == true)? "成功" : "失败";
+        lblResult.text = (MapControl.Instance.CullLevel.IsComplete == true)? "成功" : "失败";
         lblLevel.text = "关卡" + PlayerInfo.CurrLevelDataItem.DataTemp.ID;
-        lblCollectText.text = (SingletonMono<MapControl>.Instance.CullLevel.IsComplete == true) ? "下一关" : "重新开始";
+        lblCollectText.text = (MapControl.Instance.CullLevel.IsComplete == true) ? "下一关" : "重新开始";
         // Range with int arguments excludes the maximum, so the multiplier is 2 to 7.
         m = UnityEngine.Random.Range(2, 8);
         lblM.text = m+"倍";
         // Base reward is 1000 gold on a win and 100 on a loss.
-        gold = (SingletonMono<MapControl>.Instance.CullLevel.IsComplete == true)? 1000 : 100;
+        gold = (MapControl.Instance.CullLevel.IsComplete == true)? 1000 : 100;
         lblGold.text = "+" + GameTool.GoldToString(gold);
     }
 
@@ -57,7 +57,7 @@ public class GameResultUI : UIBase
     private void OnBtnCollectClick()
     {
         // Collect returns to Ready without paying any reward.
-        SingletonMono<GameManager>.Instance.ChangeState(GameState.Ready);
+        GameManager.Instance.ChangeState(GameState.Ready);
 
     }
 
@@ -70,8 +70,8 @@ public class GameResultUI : UIBase
     {
         // Multiplies the base gold, e.g. 1000 with m = 3 gives 3000.
         double rewardGold = m * gold;
-        SingleBase<PlayerInfo>.getInstance.SendReward(ItemType.Gold,rewardGold, false);
-        SingletonMono<GameManager>.Instance.ChangeState(GameState.Ready);
+        PlayerInfo.getInstance.SendReward(ItemType.Gold,rewardGold, false);
+        GameManager.Instance.ChangeState(GameState.Ready);
     }
 
     private void OnBtnNothanksClick()

@@ -303,7 +303,7 @@ static public class GameTool
         //将屏幕坐标转换为，挂载控件父对象的本地坐标
         Vector2 ObjPos2D;
         // The UI camera must be the one that renders uiParent's canvas, or the position is wrong.
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(uiParent, screenPoint, SingleBase<UIManager>.getInstance.UiCamera, out ObjPos2D);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(uiParent, screenPoint, UIManager.getInstance.UiCamera, out ObjPos2D);
         //返回转换后的2D位置
         return ObjPos2D; 
     }

@@ -55,7 +55,7 @@ public class LevelItem : MonoBase
             listPointItem[i].Init(jsonData);
         }
         // Needs at least one point holding at least one transform.
-        SingletonMono<PlayerControl>.Instance.transform.position = listPointItem[0].listPoint[0].position;
+        PlayerControl.Instance.transform.position = listPointItem[0].listPoint[0].position;
     }
 
     public void GameStart()
@@ -66,7 +66,7 @@ public class LevelItem : MonoBase
     public void EnterPoint(int index)
     {
         // Ignored outside Gameing, so the chain stops once the game ends.
-        if (SingletonMono<GameManager>.Instance.GameState != GameState.Gameing)
+        if (GameManager.Instance.GameState != GameState.Gameing)
             return;
         if (CurrPoint != null)
         {
@@ -99,10 +99,10 @@ public class LevelItem : MonoBase
     {
         ClearAll();
         // Checked again because ClearAll despawns obstacles, which can raise events.
-        if (SingletonMono<GameManager>.Instance.GameState == GameState.Gameing)
+        if (GameManager.Instance.GameState == GameState.Gameing)
         {
             IsComplete = true;
-            SingletonMono<GameManager>.Instance.ChangeState(GameState.End);
+            GameManager.Instance.ChangeState(GameState.End);
         }
     }
 

@@ -87,7 +87,7 @@ public class LevelPointItem : MonoBase
     /// </summary>
     private void OnJump()
     {
-        if (SingletonMono<GameManager>.Instance.GameState != GameState.Gameing)
+        if (GameManager.Instance.GameState != GameState.Gameing)
             return;
         // Blocks a new jump until the previous one's callback clears isJump.
         if (isJump) return;
@@ -96,11 +96,11 @@ public class LevelPointItem : MonoBase
         if (curPointIndex >= listPoint.Count)
         {
             // Past the last jump target, control moves to the next section.
-            SingletonMono<MapControl>.Instance.CullLevel.EnterPoint(SingletonMono<MapControl>.Instance.CullLevel.CurrPoint.index + 1);
+            MapControl.Instance.CullLevel.EnterPoint(MapControl.Instance.CullLevel.CurrPoint.index + 1);
         }
         else
         {
-            SingletonMono<PlayerControl>.Instance.OnJump(listPoint[curPointIndex].position, JumpCallBack);
+            PlayerControl.Instance.OnJump(listPoint[curPointIndex].position, JumpCallBack);
         }    
     }
 

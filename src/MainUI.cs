@@ -114,12 +114,12 @@ public class MainUI : UIBase
     private void OnGameStateChange(object o)
     {
         // Start, settings, gold and weapon arrows are shown only in the Ready state.
-        btnStartGame.gameObject.SetActive(SingletonMono<GameManager>.Instance.GameState == GameState.Ready);
-        btnSetting.gameObject.SetActive(SingletonMono<GameManager>.Instance.GameState == GameState.Ready);
-        groupGold.gameObject.SetActive(SingletonMono<GameManager>.Instance.GameState == GameState.Ready);
+        btnStartGame.gameObject.SetActive(GameManager.Instance.GameState == GameState.Ready);
+        btnSetting.gameObject.SetActive(GameManager.Instance.GameState == GameState.Ready);
+        groupGold.gameObject.SetActive(GameManager.Instance.GameState == GameState.Ready);
        
-        btnLeft.gameObject.SetActive(SingletonMono<GameManager>.Instance.GameState == GameState.Ready);
-        btnRight.gameObject.SetActive(SingletonMono<GameManager>.Instance.GameState == GameState.Ready);
+        btnLeft.gameObject.SetActive(GameManager.Instance.GameState == GameState.Ready);
+        btnRight.gameObject.SetActive(GameManager.Instance.GameState == GameState.Ready);
     }
 
     private void OnWeaponChange(object v)
@@ -174,10 +174,10 @@ public class MainUI : UIBase
             if(value == true && groupSetting.gameObject.activeSelf == false) {
                 settingActive = true;
                 groupSetting.gameObject.SetActive(true);
-                objVibration[0].gameObject.SetActive(SingleBase<SoundManager>.getInstance.IsVibrate);
-                objVibration[1].gameObject.SetActive(!SingleBase<SoundManager>.getInstance.IsVibrate);
-                objSound[0].gameObject.SetActive(SingleBase<SoundManager>.getInstance.IsSound);
-                objSound[1].gameObject.SetActive(!SingleBase<SoundManager>.getInstance.IsSound);
+                objVibration[0].gameObject.SetActive(SoundManager.getInstance.IsVibrate);
+                objVibration[1].gameObject.SetActive(!SoundManager.getInstance.IsVibrate);
+                objSound[0].gameObject.SetActive(SoundManager.getInstance.IsSound);
+                objSound[1].gameObject.SetActive(!SoundManager.getInstance.IsSound);
             }
             else if(value == false && groupSetting.gameObject.activeSelf == true) {
                 settingActive = false;
@@ -195,21 +195,21 @@ public class MainUI : UIBase
     }
     private void OnBtnSoundClick()
     {
-        SingleBase<SoundManager>.getInstance.IsSound = !SingleBase<SoundManager>.getInstance.IsSound;
-        objSound[0].gameObject.SetActive(SingleBase<SoundManager>.getInstance.IsSound);
-        objSound[1].gameObject.SetActive(!SingleBase<SoundManager>.getInstance.IsSound);
+        SoundManager.getInstance.IsSound = !SoundManager.getInstance.IsSound;
+        objSound[0].gameObject.SetActive(SoundManager.getInstance.IsSound);
+        objSound[1].gameObject.SetActive(!SoundManager.getInstance.IsSound);
     }
 
     private void OnBtnVibrationClick()
     {
-        SingleBase<SoundManager>.getInstance.IsVibrate = !SingleBase<SoundManager>.getInstance.IsVibrate;
-        objVibration[0].gameObject.SetActive(SingleBase<SoundManager>.getInstance.IsVibrate);
-        objVibration[1].gameObject.SetActive(!SingleBase<SoundManager>.getInstance.IsVibrate);
+        SoundManager.getInstance.IsVibrate = !SoundManager.getInstance.IsVibrate;
+        objVibration[0].gameObject.SetActive(SoundManager.getInstance.IsVibrate);
+        objVibration[1].gameObject.SetActive(!SoundManager.getInstance.IsVibrate);
     }
 
     private void OnBtnStartGameClick()
     {
-        SingletonMono<GameManager>.Instance.ChangeState(GameState.Gameing);
+        GameManager.Instance.ChangeState(GameState.Gameing);
     }
 
     private void OnBtnSkinClick()
@@ -225,12 +225,12 @@ public class MainUI : UIBase
     #region SetChange
     private void OnBtnLeftClick()
     {
-        SingletonMono<PlayerControl>.Instance.OnSelectWeapon(SingletonMono<PlayerControl>.Instance.WeaponControl.DataItem.DataTemp.ID-1);
+        PlayerControl.Instance.OnSelectWeapon(PlayerControl.Instance.WeaponControl.DataItem.DataTemp.ID-1);
     }
 
     private void OnBtnRightClick()
     {
-        SingletonMono<PlayerControl>.Instance.OnSelectWeapon(SingletonMono<PlayerControl>.Instance.WeaponControl.DataItem.DataTemp.ID + 1);
+        PlayerControl.Instance.OnSelectWeapon(PlayerControl.Instance.WeaponControl.DataItem.DataTemp.ID + 1);
     }
     #endregion
     private void OnItemNumChange(object v)
@@ -238,7 +238,7 @@ public class MainUI : UIBase
         ItemType type = (ItemType)v;
         switch (type) {
             case ItemType.Gold:
-                lblGoldValue.text = GameTool.GoldToString(SingleBase<PlayerInfo>.getInstance.GetItemType(ItemType.Gold));
+                lblGoldValue.text = GameTool.GoldToString(PlayerInfo.getInstance.GetItemType(ItemType.Gold));
                 break;
         }
     }

@@ -72,7 +72,7 @@ public abstract class ObsBase : MonoBase
     public virtual void OnGameStateChange(object v)
     {
         // A pending despawn is dropped at game end so the level cleanup handles removal.
-        if (SingletonMono<GameManager>.Instance.GameState == GameState.End)
+        if (GameManager.Instance.GameState == GameState.End)
         {
             if(desTask != null)
             {

@@ -162,7 +162,7 @@ public class ObsItem : ObsBase
         yieldMove = null;
         // Pass false to remove the enemy without counting it as a kill in the level.
         if (isTrue) {
-            SingletonMono<MapControl>.Instance.CullLevel.OnObsDie(this);
+            MapControl.Instance.CullLevel.OnObsDie(this);
         }
         OnDes(2f);
     }
@@ -201,7 +201,7 @@ public class ObsItem : ObsBase
         if (this.ObsState == ObsState.Move && IsAgent) {
             // SetDestination is only called while the agent stands on the NavMesh.
             if (NavMeshAgent.isOnNavMesh) {
-                NavMeshAgent.SetDestination(SingletonMono<PlayerControl>.Instance.transform.position);
+                NavMeshAgent.SetDestination(PlayerControl.Instance.transform.position);
             }
         }
         else if (this.ObsState == ObsState.Trigger) {
@@ -221,11 +221,11 @@ public class ObsItem : ObsBase
             OnChangeState(ObsState.Die);
         }
 
-        float dis = Vector3.Distance(transform.position, SingletonMono<PlayerControl>.Instance.transform.position);
+        float dis = Vector3.Distance(transform.position, PlayerControl.Instance.transform.position);
         // Coming within 0.5 units of a living player kills the player, in every state except
         // death.
-        if (SingleBase<PlayerInfo>.getInstance.IsDie == false && dis <= 0.5f) {
-            SingleBase<PlayerInfo>.getInstance.OnDie();
+        if (PlayerInfo.getInstance.IsDie == false && dis <= 0.5f) {
+            PlayerInfo.getInstance.OnDie();
         }
     }
 

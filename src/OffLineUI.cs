@@ -48,7 +48,7 @@ public class OffLineUI : UIBase
     {
         // With rewardGold at its default of 0 this pays nothing.
         double gold = rewardGold * multiple;
-        SingleBase<PlayerInfo>.getInstance.SendReward(ItemType.Gold, gold, false);
-        SingleBase<UIManager>.getInstance.Close<OffLineUI>();
+        PlayerInfo.getInstance.SendReward(ItemType.Gold, gold, false);
+        UIManager.getInstance.Close<OffLineUI>();
     }
 }

@@ -33,7 +33,7 @@ public class PlayerInfo : SingleBase<PlayerInfo>
         // Guards against a second death in one run changing the game state to End twice.
         if (IsDie) return;
         isDie = true;
-        SingletonMono<GameManager>.Instance.ChangeState(GameState.End);
+        GameManager.Instance.ChangeState(GameState.End);
     }
 
     /// <summary>

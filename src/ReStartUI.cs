@@ -38,7 +38,7 @@ public class ReStartUI : UIBase
         // closes.
         task.Stop();
         task= null;
-        SingleBase<UIManager>.getInstance.Close<ReStartUI>();
+        UIManager.getInstance.Close<ReStartUI>();
     }
 
     private void OnBtnQuitClick()
@@ -46,8 +46,8 @@ public class ReStartUI : UIBase
 
         task.Stop();
         task = null;
-        SingleBase<UIManager>.getInstance.Close<ReStartUI>();
-        SingletonMono<GameManager>.Instance.ChangeState(GameState.End);
+        UIManager.getInstance.Close<ReStartUI>();
+        GameManager.Instance.ChangeState(GameState.End);
     }
 
     protected override void Close()
@@ -66,7 +66,7 @@ public class ReStartUI : UIBase
         }
         // Cleared before Close so the finished task is not stopped again.
         task = null;
-        SingleBase<UIManager>.getInstance.Close<ReStartUI>();
-        SingletonMono<GameManager>.Instance.ChangeState(GameState.End);
+        UIManager.getInstance.Close<ReStartUI>();
+        GameManager.Instance.ChangeState(GameState.End);
     }
 }

@@ -25,7 +25,7 @@ public static class SDKManager
         }
         if(!GameConfig.IsInsertVideoOpen) return;
         //从游戏时长
-        if (SingleBase<PlayerInfo>.getInstance.GetItemType(ItemType.GameTotal) >= GameConfig.InsertOpenNum)
+        if (PlayerInfo.getInstance.GetItemType(ItemType.GameTotal) >= GameConfig.InsertOpenNum)
         {
             ShowVideo(ADTrigger.InsertVideo);
         }

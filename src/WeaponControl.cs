@@ -51,7 +51,7 @@ public class WeaponControl : MonoBase
 
     private void CreateBullet()
     {
-        SingleBase<SoundManager>.getInstance.PlaySound(SoundName.Shot);
+        SoundManager.getInstance.PlaySound(SoundName.Shot);
         animator.SetTrigger("Fire");
         for (int i = 0; i < FirePoint.Length; i++)
         {

@@ -14,8 +14,8 @@ public class PlayerTests
     [Fact]
     public void ADragTurnsTheGunNoFurtherThanItsLimits()
     {
-        PlayerControl player = SingletonMono<PlayerControl>.Instance;
-        SingletonMono<GameManager>.Instance.ChangeState(GameState.Gameing);
+        PlayerControl player = PlayerControl.Instance;
+        GameManager.Instance.ChangeState(GameState.Gameing);
         try
         {
             Input.TouchDown(new Vector2(540, 960));
@@ -36,19 +36,19 @@ public class PlayerTests
             {
                 PoolManager.Despawn(bullet.gameObject);
             }
-            SingletonMono<GameManager>.Instance.ChangeState(GameState.Ready);
+            GameManager.Instance.ChangeState(GameState.Ready);
         }
     }
 
     [Fact]
     public void ThePlayerWaitsForTheEnemiesBeforeATurnedTarget()
     {
-        PlayerControl player = SingletonMono<PlayerControl>.Instance;
+        PlayerControl player = PlayerControl.Instance;
         // Point0's second target turned to face -x: its enemies at x 0 stand within 3 of it along
         // that facing, so the player stays on the first target.
-        LevelPointItem point = SingletonMono<MapControl>.Instance.CullLevel.GetComponentInChildren<LevelPointItem>();
+        LevelPointItem point = MapControl.Instance.CullLevel.GetComponentInChildren<LevelPointItem>();
         point.listPoint[1].eulerAngles = new Vector3(0, 270, 0);
-        SingletonMono<GameManager>.Instance.ChangeState(GameState.Gameing);
+        GameManager.Instance.ChangeState(GameState.Gameing);
         try
         {
             game.Wait(1f);
@@ -56,7 +56,7 @@ public class PlayerTests
         }
         finally
         {
-            SingletonMono<GameManager>.Instance.ChangeState(GameState.Ready);
+            GameManager.Instance.ChangeState(GameState.Ready);
         }
     }
 

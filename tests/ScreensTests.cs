@@ -28,19 +28,19 @@ public class ScreensTests
 
     private static double Gold()
     {
-        return SingleBase<PlayerInfo>.getInstance.GetItemType(ItemType.Gold);
+        return PlayerInfo.getInstance.GetItemType(ItemType.Gold);
     }
 
     private static GameState State()
     {
-        return SingletonMono<GameManager>.Instance.GameState;
+        return GameManager.Instance.GameState;
     }
 
     [Fact]
     public void AYesBoxShowsItsRewardAndTheNextBoxWaitsForIt()
     {
         double gold = Gold();
-        SingleBase<PlayerInfo>.getInstance.SendReward(ItemType.Gold, 5, true);
+        PlayerInfo.getInstance.SendReward(ItemType.Gold, 5, true);
         PopupBoxManager.Show(new PopupBoxData { PopupBoxType = PopupBoxType.Yes, title = "T2", info = "I2", num = 3, btnYesText = "OK", iconName = "U_zhujiemian_018" });
         game.Wait(0.1f);
 
@@ -65,7 +65,7 @@ public class ScreensTests
         Screen.Click("btnYes");
         Assert.False(yes.gameObject.activeSelf);
         Assert.False(View<PopupBoxRoot>().gameObject.activeSelf);
-        SingleBase<PlayerInfo>.getInstance.Cost(ItemType.Gold, -5);
+        PlayerInfo.getInstance.Cost(ItemType.Gold, -5);
     }
 
     [Fact]
@@ -152,7 +152,7 @@ public class ScreensTests
     [Fact]
     public void TheRestartScreenCountsDownAndEndsTheGameUnlessRestarted()
     {
-        GameManager manager = SingletonMono<GameManager>.Instance;
+        GameManager manager = GameManager.Instance;
         ReStartUI restart = UIManager.getInstance.Open<ReStartUI>();
         Assert.Equal("5", Label(restart, "lblTime"));
         game.Wait(1.1f);
