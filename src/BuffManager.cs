@@ -12,7 +12,7 @@ public class BuffManager : SingleBase<BuffManager>
 
     public void ReadBuffTemp(Action<float> progressCallBack)
     {
-        ResourcesManager.getInstance.LoadAsync<TextAsset>("BuffDataTemp", "DataModule/", progressCallBack,ReadBuffTempComplete);
+        ResourcesManager.getInstance.LoadAsync<TextAsset>(GameConfig.BuffDataTemp, GameConfig.DataModulePath, progressCallBack,ReadBuffTempComplete);
     }
 
     private void ReadBuffTempComplete(TextAsset data)

@@ -33,7 +33,7 @@ public class GameManager : SingletonMono<GameManager>
     {
         // Listeners are notified before the state handlers run, so obstacles see End before the
         // level is cleaned up.
-        EventManager.Call("OnGameStateChange", _gameState);
+        EventManager.Call(EventNames.OnGameStateChange, _gameState);
 
         switch (GameState)
         {
@@ -100,6 +100,6 @@ public class GameManager : SingletonMono<GameManager>
     void StartCheckFingerGuide()
     {
         IsCheckFingerGuide = true;
-        EventManager.Call("ShowFingerGuide",true);
+        EventManager.Call(EventNames.ShowFingerGuide,true);
     }
 }

@@ -39,7 +39,7 @@ public class LevelItem : MonoBase
     public void LoadLevel(int id)
     {
         // Loading a missing asset leaves textAsset null and throws on .text.
-        TextAsset textAsset = ResourcesManager.Load<TextAsset>("Json_Lvl" + id, "Json/", "");
+        TextAsset textAsset = ResourcesManager.Load<TextAsset>("Json_Lvl" + id, GameConfig.LevelJsonPath, "");
         jsonData = JsonUtility.FromJson<LevelItemJsonData>(textAsset.text);
         // Counters reset before recounting so reloading does not accumulate totals.
         obsTotal = 0;

@@ -44,7 +44,7 @@ public class LevelPointItem : MonoBase
             ObsType type = (ObsType)pointJson.listObsPos[i].obsType;
             Vector3 pos = pointJson.listObsPos[i].GetPos();
             // Prefab names are 1-based: type 0 maps to "ObsItem1".
-            ObsItem obs = PoolManager.Spawn<ObsItem>("ObsItem" + ((int)type + 1), "Prefab/Game/Obs/", Vector3.zero, transform);
+            ObsItem obs = PoolManager.Spawn<ObsItem>("ObsItem" + ((int)type + 1), GameConfig.ObsPrefabPath, Vector3.zero, transform);
             // Spawned at the origin under this point; Init then places it at the JSON position.
             obs.Init(pos, true);
             listObs.Add(obs);

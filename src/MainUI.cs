@@ -97,17 +97,17 @@ public class MainUI : UIBase
         base.OnActive();
         // Handlers are added on activation and removed on deactivation, so they run only while the
         // menu is active.
-        EventManager.Add("OnGameStateChange", OnGameStateChange);
-        EventManager.Add("ITEM_NUM_CHANGE", OnItemNumChange);
-        EventManager.Add("OnWeaponChange", OnWeaponChange);
+        EventManager.Add(EventNames.OnGameStateChange, OnGameStateChange);
+        EventManager.Add(EventNames.ITEM_NUM_CHANGE, OnItemNumChange);
+        EventManager.Add(EventNames.OnWeaponChange, OnWeaponChange);
     }
 
     protected override void OnDisActive()
     {
         base.OnDisActive();
-        EventManager.Remove("OnGameStateChange", OnGameStateChange);
-        EventManager.Remove("ITEM_NUM_CHANGE", OnItemNumChange);
-        EventManager.Remove("OnWeaponChange", OnWeaponChange);
+        EventManager.Remove(EventNames.OnGameStateChange, OnGameStateChange);
+        EventManager.Remove(EventNames.ITEM_NUM_CHANGE, OnItemNumChange);
+        EventManager.Remove(EventNames.OnWeaponChange, OnWeaponChange);
 
     }
 
@@ -271,7 +271,7 @@ public class MainUI : UIBase
     {
         // Pooled gold icon flies upward from the target's screen position and is despawned when
         // the move ends.
-        Image twnGold = PoolManager.Spawn<Image>("TweenGold", "Prefab/UI/Item/", Vector3.zero, this.transform);
+        Image twnGold = PoolManager.Spawn<Image>("TweenGold", GameConfig.UIItemPath, Vector3.zero, this.transform);
         twnGold.sprite = ResourcesManager.GetSprite("U_zhujiemian_011");
         Vector2 pos = GameTool.WorldToUI(gold.position, rectTrans);
         twnGold.rectTransform.anchoredPosition = pos;

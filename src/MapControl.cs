@@ -21,7 +21,7 @@ public class MapControl : SingletonMono<MapControl>
         }
         int id = PlayerInfo.CurrLevelDataItem.GetLevelPrefabID;
         string levelName = "Lvl" + id;
-        CullLevel = ResourcesManager.Load<LevelItem>(levelName, "Prefab/Level/");
+        CullLevel = ResourcesManager.Load<LevelItem>(levelName, GameConfig.LevelPath);
         // The prefab reference is replaced by its instance, so later calls act on the scene copy.
         CullLevel = Instantiate(CullLevel,transform);
         GameTool.InitTrans(CullLevel.transform);
@@ -36,11 +36,11 @@ public class MapControl : SingletonMono<MapControl>
             // Created once. Colours are set on the shared materials, so the change affects every
             // object using them.
             sceneMaterial = new Material[5];
-            sceneMaterial[0] = ResourcesManager.Load<Material>("PingTai", "Material/");
-            sceneMaterial[1] = ResourcesManager.Load<Material>("QiaoBian", "Material/");
-            sceneMaterial[2] = ResourcesManager.Load<Material>("QiaoZhong", "Material/");
-            sceneMaterial[3] = ResourcesManager.Load<Material>("Scenes01", "Material/");
-            sceneMaterial[4] = ResourcesManager.Load<Material>("Scenes02", "Material/");
+            sceneMaterial[0] = ResourcesManager.Load<Material>("PingTai", GameConfig.MaterialPath);
+            sceneMaterial[1] = ResourcesManager.Load<Material>("QiaoBian", GameConfig.MaterialPath);
+            sceneMaterial[2] = ResourcesManager.Load<Material>("QiaoZhong", GameConfig.MaterialPath);
+            sceneMaterial[3] = ResourcesManager.Load<Material>("Scenes01", GameConfig.MaterialPath);
+            sceneMaterial[4] = ResourcesManager.Load<Material>("Scenes02", GameConfig.MaterialPath);
         }
 
         // The colour set is picked at random from keys 1 to Count, so keys must run 1..N. Each set

@@ -34,7 +34,7 @@ public abstract class ObsBase : MonoBase
     protected override void OnEnable()
     {
         base.OnEnable();
-        EventManager.Add("OnGameStateChange", OnGameStateChange);
+        EventManager.Add(EventNames.OnGameStateChange, OnGameStateChange);
     }
 
     protected override void OnDisable()
@@ -42,7 +42,7 @@ public abstract class ObsBase : MonoBase
         base.OnDisable();
         // Cleared on disable, so a pooled object is set up again when LoadObs runs next.
         isInit = false;
-        EventManager.Remove("OnGameStateChange", OnGameStateChange);
+        EventManager.Remove(EventNames.OnGameStateChange, OnGameStateChange);
     }   
 
     public virtual void OnDes(float time = 2f)

@@ -76,7 +76,7 @@ public class ObsBoom : ObsBase
     private void OnBoom()
     {
         isBoom = true;
-        PoolManager.Spawn<Transform>("Boom", "Prefab/Effect/", transform.position);
+        PoolManager.Spawn<Transform>("Boom", GameConfig.EffectPath, transform.position);
         // Only the "Obs" layer is affected. Each collider found must have a Rigidbody on the same
         // object or GetComponent returns null and the call throws.
         int layer = LayerMask.GetMask("Obs");

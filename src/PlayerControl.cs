@@ -29,7 +29,7 @@ public class PlayerControl : SingletonMono<PlayerControl>
             int index = 0;
             foreach (var item in DataModuleManger.GetDataModule<WeaponDataModule>().dicData)
             {
-                dicWeapon[item.Key] = ResourcesManager.Instantiate<WeaponControl>(item.Value.DataTemp.PrefabName, "Prefab/Game/Gun/");
+                dicWeapon[item.Key] = ResourcesManager.Instantiate<WeaponControl>(item.Value.DataTemp.PrefabName, GameConfig.GunPath);
                 dicWeapon[item.Key].transform.SetParent(GunPoint);
                 GameTool.InitTrans(dicWeapon[item.Key].transform);
                 // Guns are spaced along x by GunInsertOff per index: with 0.6 the third gun sits
@@ -62,7 +62,7 @@ public class PlayerControl : SingletonMono<PlayerControl>
         {
             item.Value.transform.DOLocalMove(item.Value.transform.localPosition - offPos, 0.1f);
         }
-        EventManager.Call("OnWeaponChange", id);
+        EventManager.Call(EventNames.OnWeaponChange, id);
     }
 
     public void OnStartGame()

@@ -66,7 +66,7 @@ public class PlayerInfo : SingleBase<PlayerInfo>
             SetItemType(type, (currNum + value));
         }
         // Listeners get the changed type after the value is already stored.
-        EventManager.Call("ITEM_NUM_CHANGE", type);
+        EventManager.Call(EventNames.ITEM_NUM_CHANGE, type);
     }
 
     public void SendReward(ItemType type, double value, bool isShowBox = false)

@@ -90,7 +90,7 @@ public class SoundManager:SingleBase<SoundManager>
     {
         if (IsSound)
         {
-            AudioClip audioClip = ResourcesManager.Load<AudioClip>(soundName.ToString(), "Sound/");
+            AudioClip audioClip = ResourcesManager.Load<AudioClip>(soundName.ToString(), GameConfig.SoundPath);
             if (audioClip == null)
                 return;
             if (isBgm)

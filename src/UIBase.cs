@@ -125,7 +125,7 @@ public class UIBase : MonoBase
     {
         // Needs a child tween with TriggerGroup 999; the view closes through UIManager after it
         // plays backwards.
-        GetTweenByGroup(999).PlayBackwards(OnCloseTweenEvent<T>);
+        GetTweenByGroup(GameConfig.CloseTweenGroupIndex).PlayBackwards(OnCloseTweenEvent<T>);
     }
 
     private void OnCloseTweenEvent<T>() where T : UIBase

@@ -23,7 +23,7 @@ public class WeaponDataItem : DataItemBase
         this.dataTemp = dataTemp;
         unlockType = (UnlockType)dataTemp.UnlockType;
         // Without a stored key the weapon starts locked.
-        isUnlock = PlayerPrefsTools.GetData("WeaponItemUnlockKey" + DataTemp.ID, false);
+        isUnlock = PlayerPrefsTools.GetData(WeaponDataModule.WeaponItemUnlockKey + DataTemp.ID, false);
         // Weapon 1 is always unlocked regardless of the stored flag, so a player can never be left
         // without a weapon.
         if (dataTemp.ID == 1)
@@ -39,7 +39,7 @@ public class WeaponDataItem : DataItemBase
     {
         if (isUnlock) return;
         isUnlock = true;
-        PlayerPrefsTools.SetData("WeaponItemUnlockKey" + DataTemp.ID, true);
+        PlayerPrefsTools.SetData(WeaponDataModule.WeaponItemUnlockKey + DataTemp.ID, true);
     }
 
 

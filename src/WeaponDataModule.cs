@@ -7,7 +7,7 @@ public class WeaponDataModule : DataModuleBase
 {
     public Dictionary<int, WeaponDataItem> dicData = new Dictionary<int, WeaponDataItem>();
     /// <summary>
-    /// The item class builds the same key inline, so both must stay equal.
+    /// Prefix of a weapon's saved unlock flag; the weapon's ID follows it.
     /// </summary>
     public const string WeaponItemUnlockKey = "WeaponItemUnlockKey";
     public WeaponDataModule()
