@@ -50,7 +50,7 @@ public class GameResultUI : UIBase
         lblM.text = m+"倍";
         // Base reward is 1000 gold on a win and 100 on a loss.
         gold = (MapControl.Instance.CullLevel.IsComplete == true)? 1000 : 100;
-        lblGold.text = "+" + GameTool.GoldToString(gold);
+        lblGold.text = "+" + gold.GoldToString();
     }
 
 

@@ -26,7 +26,7 @@ public class LanguageText:MonoBase
         // An id of 0 or less leaves the Text unchanged.
         if(languageId>0 && LblText!=null)
         {
-            LblText.text = GameTool.ToLangeuage(languageId);
+            LblText.text = languageId.ToLangeuage();
         }
     }
 }

@@ -238,7 +238,7 @@ public class MainUI : UIBase
         ItemType type = (ItemType)v;
         switch (type) {
             case ItemType.Gold:
-                lblGoldValue.text = GameTool.GoldToString(PlayerInfo.getInstance.GetItemType(ItemType.Gold));
+                lblGoldValue.text = PlayerInfo.getInstance.GetItemType(ItemType.Gold).GoldToString();
                 break;
         }
     }
@@ -273,7 +273,7 @@ public class MainUI : UIBase
         // the move ends.
         Image twnGold = PoolManager.Spawn<Image>("TweenGold", GameConfig.UIItemPath, Vector3.zero, this.transform);
         twnGold.sprite = ResourcesManager.GetSprite("U_zhujiemian_011");
-        Vector2 pos = GameTool.WorldToUI(gold.position, rectTrans);
+        Vector2 pos = gold.position.WorldToUI(rectTrans);
         twnGold.rectTransform.anchoredPosition = pos;
         twnGold.transform.DOLocalMove(new Vector3(0, 1500, 0), 1.5f).SetEase(Ease.InBack).OnComplete(()=>
         {

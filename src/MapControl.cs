@@ -24,7 +24,7 @@ public class MapControl : SingletonMono<MapControl>
         CullLevel = ResourcesManager.Load<LevelItem>(levelName, GameConfig.LevelPath);
         // The prefab reference is replaced by its instance, so later calls act on the scene copy.
         CullLevel = Instantiate(CullLevel,transform);
-        GameTool.InitTrans(CullLevel.transform);
+        CullLevel.transform.InitTrans();
         CullLevel.LoadLevel(id);
         InitMaterial();
     }

@@ -31,7 +31,7 @@ public class PlayerControl : SingletonMono<PlayerControl>
             {
                 dicWeapon[item.Key] = ResourcesManager.Instantiate<WeaponControl>(item.Value.DataTemp.PrefabName, GameConfig.GunPath);
                 dicWeapon[item.Key].transform.SetParent(GunPoint);
-                GameTool.InitTrans(dicWeapon[item.Key].transform);
+                dicWeapon[item.Key].transform.InitTrans();
                 // Guns are spaced along x by GunInsertOff per index: with 0.6 the third gun sits
                 // 1.2 from its reset position.
                 dicWeapon[item.Key].transform.localPosition += new Vector3(GunInsertOff*index, 0,0);

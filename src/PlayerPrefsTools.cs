@@ -58,7 +58,7 @@ public static class PlayerPrefsTools
     {
         if (PlayerPrefs.HasKey(key))
         {
-            return GameTool.ToDouble(PlayerPrefs.GetString(key));
+            return PlayerPrefs.GetString(key).ToDouble();
         }
         return defValue;
     }

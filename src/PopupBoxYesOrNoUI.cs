@@ -22,7 +22,7 @@ public class PopupBoxYesOrNoUI : PopupBoxYesUI
         base.Show();
         PopupBoxData data = showData;
         lblBtnNoText.text = data.btnNoText;
-        GameTool.SetBtnFunc(btnNo, () =>
+        btnNo.SetBtnFunc(() =>
         {
             // The No box closes before its callback runs; the Yes button runs its callback first.
             PopupBoxManager.Close(PopupBoxType.YesOrNo);

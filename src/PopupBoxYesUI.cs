@@ -77,7 +77,7 @@ public class PopupBoxYesUI : PopupBoxUIBase
             }
         }
 
-        GameTool.SetBtnFunc(btnYes, () =>
+        btnYes.SetBtnFunc(() =>
         {
             data.btnYesEvent?.Invoke();
             // The Yes callback runs before the box closes.
