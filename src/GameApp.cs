@@ -206,7 +206,7 @@ public class GameApp : SingletonMono<GameApp>
     {
         while (true)
         {
-            LoadSceneUI.SetProgress(1f * _asyncOperation.progress);
+            LoadSceneUI.SetProgress(_asyncOperation.progress);
             if (_asyncOperation.progress >= 1)
             {
                 break;

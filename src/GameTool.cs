@@ -202,8 +202,7 @@ static public class GameTool
             // The first two characters of the response are skipped before the millisecond count is
             // parsed.
             string timeStr = www.text.Substring(2);
-            DateTime time = DateTime.MinValue;
-            time = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(timeStr));//与 1970 年 1 月 1 日 0 点 0 分 0 秒的相差时间毫秒数
+            DateTime time = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(timeStr));//与 1970 年 1 月 1 日 0 点 0 分 0 秒的相差时间毫秒数
             DateTime serverTime = time.ToUniversalTime();
             DateTime dtNow = System.DateTime.UtcNow;
             DateTime curDateTime = DateTime.Now;

@@ -28,7 +28,7 @@ public class LevelItem : MonoBase
     /// <summary>
     /// 触发障碍物的量占总障碍物的比值
     /// </summary>
-    public float TriggerObsValue { get => (float)TriggerObsCount / (float)ObsTotal; }
+    public float TriggerObsValue { get => (float)TriggerObsCount / ObsTotal; }
     public bool IsComplete { get => isComplete; set => isComplete = value; }
 
     private bool isComplete;

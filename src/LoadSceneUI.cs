@@ -84,10 +84,9 @@ public class LoadSceneUI : UIBase
 
     private void RefreshProgress(float p)
     {
-        float progress = p;
-        picSlider.fillAmount = progress;
+        picSlider.fillAmount = p;
         // Shows whole percent rounded down, e.g. 0.456 is shown as (45%).
-        lblSlider.text = string.Format("({0}%)", (int)(progress * 100));
+        lblSlider.text = string.Format("({0}%)", (int)(p * 100));
 
     }
     protected override void Close()

@@ -3,7 +3,6 @@ using DG.Tweening;
 using Tween;
 using UnityEngine;
 using UnityEngine.UI;
-using static MainUI;
 
 /// <summary>
 /// Main menu with settings toggles, a level strip, gold display and weapon selection.
@@ -171,7 +170,7 @@ public class MainUI : UIBase
         {
             // The checks against the panel's active state keep a second open or close from running
             // on the same panel.
-            if(value == true && groupSetting.gameObject.activeSelf == false) {
+            if(value && !groupSetting.gameObject.activeSelf) {
                 settingActive = true;
                 groupSetting.gameObject.SetActive(true);
                 objVibration[0].gameObject.SetActive(SoundManager.getInstance.IsVibrate);
@@ -179,7 +178,7 @@ public class MainUI : UIBase
                 objSound[0].gameObject.SetActive(SoundManager.getInstance.IsSound);
                 objSound[1].gameObject.SetActive(!SoundManager.getInstance.IsSound);
             }
-            else if(value == false && groupSetting.gameObject.activeSelf == true) {
+            else if(!value && groupSetting.gameObject.activeSelf) {
                 settingActive = false;
                 // The panel is hidden only after the scale tween finishes playing backwards.
                 groupSetting.PlayBackwards(() =>

@@ -20,7 +20,7 @@ public abstract class ObsBase : MonoBase
         {
             // Enemies face back toward the player with a 180° turn.
             transform.eulerAngles = new Vector3(0, 180, 0);
-            transform.position = new Vector3(pos.x, pos.y, pos.z);
+            transform.position = pos;
         }
         // Stops any despawn left pending from an earlier pooled use.
         if(desTask != null)

@@ -224,7 +224,7 @@ public class ObsItem : ObsBase
         float dis = Vector3.Distance(transform.position, PlayerControl.Instance.transform.position);
         // Coming within 0.5 units of a living player kills the player, in every state except
         // death.
-        if (PlayerInfo.getInstance.IsDie == false && dis <= GameConfig.PlayerDieDis) {
+        if (!PlayerInfo.getInstance.IsDie && dis <= GameConfig.PlayerDieDis) {
             PlayerInfo.getInstance.OnDie();
         }
     }

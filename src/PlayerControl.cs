@@ -57,7 +57,7 @@ public class PlayerControl : SingletonMono<PlayerControl>
         // Shifting every gun by the selected gun's offset brings it to GunPoint's origin. With
         // guns at 0, 0.6 and 1.2, picking the second moves them to -0.6, 0 and 0.6 over 0.1
         // seconds.
-        var offPos = WeaponControl.transform.localPosition - Vector3.zero;
+        var offPos = WeaponControl.transform.localPosition;
         foreach (var item in dicWeapon)
         {
             item.Value.transform.DOLocalMove(item.Value.transform.localPosition - offPos, 0.1f);

@@ -131,8 +131,7 @@ public class SettingUI : UIBase
     private void OnBtnSoundClick()
     {
         // Toggle first, then refresh, so the icon always shows the new state.
-        var temp = SoundManager.getInstance.IsSound;
-        SoundManager.getInstance.IsSound = !temp;
+        SoundManager.getInstance.IsSound = !SoundManager.getInstance.IsSound;
         RefreshSound();
     }
 
@@ -141,8 +140,7 @@ public class SettingUI : UIBase
     /// </summary>
     private void OnBtnVibrationClick()
     {
-        var temp = SoundManager.getInstance.IsVibrate;
-        SoundManager.getInstance.IsVibrate = !temp;
+        SoundManager.getInstance.IsVibrate = !SoundManager.getInstance.IsVibrate;
         RefreshVibration();
     }
 

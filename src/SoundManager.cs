@@ -77,8 +77,8 @@ public class SoundManager:SingleBase<SoundManager>
     {
         // Fields are set directly, so loading writes no prefs and starts no music. A missing key
         // reads as 1, so sound and vibration start on.
-        isSound = PlayerPrefs.GetInt("SoundKey", 1) == 1 ? true : false;
-        isVibrate = PlayerPrefs.GetInt("VibrateKey", 1) == 1 ? true : false;
+        isSound = PlayerPrefs.GetInt("SoundKey", 1) == 1;
+        isVibrate = PlayerPrefs.GetInt("VibrateKey", 1) == 1;
     }
 
     /// <summary>
