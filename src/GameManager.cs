@@ -75,7 +75,7 @@ public class GameManager : SingletonMono<GameManager>
         UIManager.getInstance.Close<MainUI>();
         UIManager.getInstance.Open<GameResultUI>();
         // IsComplete is set only when every point is cleared while playing. Death leaves it false.
-        if (MapControl.Instance.CullLevel.IsComplete)
+        if (MapControl.Instance.CurrLevel.IsComplete)
         {
             PlayerInfo.getInstance.LevelComplete();
         }

@@ -42,14 +42,14 @@ public class GameResultUI : UIBase
     protected override void Open()
     {
         base.Open();
-        lblResult.text = MapControl.Instance.CullLevel.IsComplete ? "成功" : "失败";
+        lblResult.text = MapControl.Instance.CurrLevel.IsComplete ? "成功" : "失败";
         lblLevel.text = "关卡" + PlayerInfo.CurrLevelDataItem.DataTemp.ID;
-        lblCollectText.text = MapControl.Instance.CullLevel.IsComplete ? "下一关" : "重新开始";
+        lblCollectText.text = MapControl.Instance.CurrLevel.IsComplete ? "下一关" : "重新开始";
         // Range with int arguments excludes the maximum, so the multiplier is 2 to 7.
         m = UnityEngine.Random.Range(2, 8);
         lblM.text = m+"倍";
         // Base reward is 1000 gold on a win and 100 on a loss.
-        gold = MapControl.Instance.CullLevel.IsComplete ? 1000 : 100;
+        gold = MapControl.Instance.CurrLevel.IsComplete ? 1000 : 100;
         lblGold.text = "+" + gold.GoldToString();
     }
 

@@ -70,8 +70,8 @@ public class LevelDataModule : DataModuleBase
         get
         {
             // Throws if the current level's group was never filled from the table.
-            int data = GetCurrLevelData.DataTemp.Group;
-            return dicGroupData[data];
+            int group = GetCurrLevelData.DataTemp.Group;
+            return dicGroupData[group];
 
         }
     }

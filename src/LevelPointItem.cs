@@ -96,7 +96,7 @@ public class LevelPointItem : MonoBase
         if (curPointIndex >= listPoint.Count)
         {
             // Past the last jump target, control moves to the next section.
-            MapControl.Instance.CullLevel.EnterPoint(MapControl.Instance.CullLevel.CurrPoint.index + 1);
+            MapControl.Instance.CurrLevel.EnterPoint(MapControl.Instance.CurrLevel.CurrPoint.index + 1);
         }
         else
         {
@@ -121,7 +121,7 @@ public class LevelPointItem : MonoBase
             return;
         if (listObs.Count > 0)
         {
-            bool isJump = true;
+            bool canJump = true;
             //玩家未通过最后一个障碍物,所以不跳
             if (curPointIndex < listPoint.Count)
             {
@@ -142,14 +142,14 @@ public class LevelPointItem : MonoBase
                             float v2 = Vector3.Dot(p2.forward, (obsPos - (p2.position + p2.forward * 3)));
                             if (v1 >= 0 && v2 <= 0)
                             {
-                                isJump = false;
+                                canJump = false;
                                 break;
                             }
                         }
                     }
                 }
             }
-            if (isJump)
+            if (canJump)
             {
                 OnJump();
             }

@@ -5,27 +5,27 @@ using UnityEngine;
 /// </summary>
 public class MapControl : SingletonMono<MapControl>
 {
-    private LevelItem cullLevel;
-    public LevelItem CullLevel { get => cullLevel; private set => cullLevel = value; }
+    private LevelItem currLevel;
+    public LevelItem CurrLevel { get => currLevel; private set => currLevel = value; }
 
     Material[] sceneMaterial;
 
     private void Init()
     {
         //加载章节
-        if (CullLevel != null)
+        if (CurrLevel != null)
         {
             // The previous level is cleared and destroyed before the new one loads.
-            CullLevel.ClearAll();
-            Destroy(CullLevel.gameObject);
+            CurrLevel.ClearAll();
+            Destroy(CurrLevel.gameObject);
         }
         int id = PlayerInfo.CurrLevelDataItem.GetLevelPrefabID;
         string levelName = "Lvl" + id;
-        CullLevel = ResourcesManager.Load<LevelItem>(levelName, GameConfig.LevelPath);
+        CurrLevel = ResourcesManager.Load<LevelItem>(levelName, GameConfig.LevelPath);
         // The prefab reference is replaced by its instance, so later calls act on the scene copy.
-        CullLevel = Instantiate(CullLevel,transform);
-        CullLevel.transform.InitTrans();
-        CullLevel.LoadLevel(id);
+        CurrLevel = Instantiate(CurrLevel,transform);
+        CurrLevel.transform.InitTrans();
+        CurrLevel.LoadLevel(id);
         InitMaterial();
     }
 
@@ -59,7 +59,7 @@ public class MapControl : SingletonMono<MapControl>
 
     public void OnGameing()
     {
-        CullLevel.GameStart();
+        CurrLevel.GameStart();
     }
 
     public void OnGameEnd()

@@ -148,7 +148,7 @@ public class ObsItem : ObsBase
         }
     }
 
-    public void OnDie(bool isTrue = true)
+    public void OnDie(bool isKill = true)
     {
         // Guards against dying twice, which would report the death to the level again.
         if (IsDie) {
@@ -161,8 +161,8 @@ public class ObsItem : ObsBase
         }
         yieldMove = null;
         // Pass false to remove the enemy without counting it as a kill in the level.
-        if (isTrue) {
-            MapControl.Instance.CullLevel.OnObsDie(this);
+        if (isKill) {
+            MapControl.Instance.CurrLevel.OnObsDie(this);
         }
         OnDes(2f);
     }

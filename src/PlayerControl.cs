@@ -186,7 +186,7 @@ public class PlayerControl : SingletonMono<PlayerControl>
     #region 相机
     ObsItem obs;
     ObsItem obsTemp;
-    float m;
+    float distance;
     float distanceTemp;
     void OnLookAtObs()
     {
@@ -195,18 +195,18 @@ public class PlayerControl : SingletonMono<PlayerControl>
         obs = null;
         if (GameManager.Instance.GameState == GameState.Gameing)
         {
-            for (int i = 0; i < MapControl.Instance.CullLevel.CurrPoint.listObs.Count; i++)
+            for (int i = 0; i < MapControl.Instance.CurrLevel.CurrPoint.listObs.Count; i++)
             {
-                obs = MapControl.Instance.CullLevel.CurrPoint.listObs[i];
+                obs = MapControl.Instance.CurrLevel.CurrPoint.listObs[i];
                 if (!obs.IsDie)
                 {
-                    m = (obs.transform.position - transform.position).magnitude;
+                    distance = (obs.transform.position - transform.position).magnitude;
                     // The first living obstacle seeds distanceTemp, so last frame's distance is
                     // never compared.
-                    if (obsTemp == null || m < distanceTemp)
+                    if (obsTemp == null || distance < distanceTemp)
                     {
                         obsTemp = obs;
-                        distanceTemp = m;
+                        distanceTemp = distance;
                     }
                 }
             }

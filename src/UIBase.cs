@@ -113,10 +113,10 @@ public class UIBase : MonoBase
     {
         // Returns the first match in hierarchy order, or null.
         var tweens = transform.GetComponentsInChildren<TweenBase>();
-        foreach (var temg in tweens)
+        foreach (var tween in tweens)
         {
-            if (temg.TriggerGroup == group)
-                return temg;
+            if (tween.TriggerGroup == group)
+                return tween;
         }
         return null;
     }

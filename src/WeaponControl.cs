@@ -56,8 +56,8 @@ public class WeaponControl : MonoBase
         for (int i = 0; i < FirePoint.Length; i++)
         {
             // One pooled bullet per fire point, aimed along that point's forward.
-            Bullet bulle = PoolManager.Spawn<Bullet>("Bullet",GameConfig.GameObjPath, FirePoint[i].position);
-            bulle.Init(FirePoint[i].forward);
+            Bullet bullet = PoolManager.Spawn<Bullet>("Bullet",GameConfig.GameObjPath, FirePoint[i].position);
+            bullet.Init(FirePoint[i].forward);
         }
     }
 }

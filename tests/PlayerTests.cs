@@ -46,7 +46,7 @@ public class PlayerTests
         PlayerControl player = PlayerControl.Instance;
         // Point0's second target turned to face -x: its enemies at x 0 stand within 3 of it along
         // that facing, so the player stays on the first target.
-        LevelPointItem point = MapControl.Instance.CullLevel.GetComponentInChildren<LevelPointItem>();
+        LevelPointItem point = MapControl.Instance.CurrLevel.GetComponentInChildren<LevelPointItem>();
         point.listPoint[1].eulerAngles = new Vector3(0, 270, 0);
         GameManager.Instance.ChangeState(GameState.Gameing);
         try
